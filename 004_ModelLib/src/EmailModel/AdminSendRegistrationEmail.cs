@@ -1,0 +1,9 @@
+namespace ModelLib.EmailModel
+{
+    /// <summary>
+    /// Declares no members, so instances carry no data.
+    /// </summary>
+    public class AdminSendRegistrationEmail
+    {
+    }
+}
