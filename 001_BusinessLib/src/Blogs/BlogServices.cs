@@ -15,7 +15,6 @@ using ModelLib.DatabaseResponse;
 using ModelLib.UtilityModel;
 using ModelLib.EmailModel;
 using Newtonsoft.Json;
-using ModelLib.DatabaseRequest;
 
 namespace BusinessLib.Blogs
 {

@@ -1,5 +1,4 @@
 using ModelLib.DatabaseModels;
-using ModelLib.RequestModel;
 using System;
 using System.Threading.Tasks;
 

@@ -243,6 +243,19 @@ namespace BusinessLib.Brands
                 throw;
             }
         }
+        public async Task<string> CheckIfTagExists(string BrandUrl)
+        {
+            if (await _context.Brands.Where(p => p.BrandUrl == BrandUrl && p.IsActive == true && p.IsValid == true).AnyAsync())
+            {
+                ResponseMessage.IsSuccess = true;
+                ResponseMessage.Data = (await _context.Brands.Where(p => p.BrandUrl == BrandUrl && p.IsActive == true && p.IsValid == true).FirstOrDefaultAsync()).SerializeObjectWithLoopHandling();
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+            }
+            return JsonConvert.SerializeObject(ResponseMessage);
+        }
         public async Task<Tuple<string, int>> GetPaginatedBrands(string SearchText, int PageNumber, int PageSize, string OrderBy, string OrderDir = "desc")
         {
             try

@@ -9,6 +9,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using UtilityLib;
+using StaticMessages = UtilityLib.StaticMessages;
 using UtilityLib.Extensions;
 
 namespace BusinessLib.Categories

@@ -16,6 +16,8 @@ using UtilityLib.StaticMessages;
 
 namespace BusinessLib.Images
 {
+    using Tags = ModelLib.DatabaseModels.Tags;
+
     public class ImageServices : IImages
     {
         private readonly DatabaseContext _context;

@@ -696,6 +696,114 @@ namespace BusinessLib.Login
             return JsonConvert.SerializeObject(ResponseMessage);
         }
 
+        public string EditUser(Ml.Registration oldprofile, long registrationID)
+        {
+            var data = _context.Registrations.Find(oldprofile.RegistrationID);
+            if (data == null)
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "User");
+            }
+            else if (_context.Registrations.Any(p => p.RegistrationID != oldprofile.RegistrationID && p.IsValid == true && p.UserName == oldprofile.UserName))
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.AlreadyExists.Replace("@Type", "User Name");
+            }
+            else if (_context.Registrations.Any(p => p.RegistrationID != oldprofile.RegistrationID && p.IsValid == true && p.MobileNumber == oldprofile.MobileNumber))
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.AlreadyExists.Replace("@Type", "Mobile Number");
+            }
+            else
+            {
+                data.Name = oldprofile.Name;
+                data.UserName = oldprofile.UserName;
+                data.Email = oldprofile.Email;
+                data.MobileNumber = oldprofile.MobileNumber;
+                data.Gender = oldprofile.Gender;
+                data.UserType = oldprofile.UserType;
+                data.ModifiedBy = registrationID;
+                data.ModifiedDate = DateTime.Now;
+                _context.Update(data);
+                if (Convert.ToBoolean(_context.SaveChanges()))
+                {
+                    ResponseMessage.IsSuccess = true;
+                    ResponseMessage.SuccessMessage = Messages.DataUpdated.Replace("@Type", "User");
+                }
+                else
+                {
+                    ResponseMessage.IsSuccess = false;
+                    ResponseMessage.ErrorMessage = Messages.DataNotUpdated.Replace("@Type", "User");
+                }
+            }
+            return JsonConvert.SerializeObject(ResponseMessage);
+        }
+
+        public string AddIncompleteDetails(long UserId, string InterestAreaId)
+        {
+            var data = _context.Registrations.Find(UserId);
+            if (data != null)
+            {
+                if (!string.IsNullOrEmpty(InterestAreaId))
+                {
+                    _context.RemoveRange(_context.UserTagMapping.Where(p => p.RegistrationId == UserId).ToList());
+                    _context.AddRange(InterestAreaId.Split(",").Select(val => new Ml.UserTagMapping { RegistrationId = UserId, TagId = Convert.ToInt64(val) }));
+                }
+                data.IsProfileComplete = true;
+                data.ModifiedBy = UserId;
+                data.ModifiedDate = DateTime.Now;
+                _context.Update(data);
+                if (Convert.ToBoolean(_context.SaveChanges()))
+                {
+                    ResponseMessage.IsSuccess = true;
+                    ResponseMessage.SuccessMessage = Messages.DataUpdated.Replace("@Type", "Profile");
+                }
+                else
+                {
+                    ResponseMessage.IsSuccess = false;
+                    ResponseMessage.ErrorMessage = Messages.DataNotUpdated.Replace("@Type", "Profile");
+                }
+            }
+            else
+            {
+                ResponseMessage.IsSuccess = false;
+                ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "User");
+            }
+            return JsonConvert.SerializeObject(ResponseMessage);
+        }
+
+        public string GetAreaOfInterest(long RegistrationId)
+        {
+            var selected = _context.UserTagMapping.Where(p => p.RegistrationId == RegistrationId).Select(p => p.TagId).ToList();
+            var areas = _context.Tags.Where(p => p.IsValid == true && p.IsActive == true).OrderBy(p => p.TagName)
+                .Select(p => new Mu.TablesMappingBindingModel { FirstField = RegistrationId, SecondField = p.TagId, DisplayText = p.TagName, IsSelected = selected.Contains(p.TagId) }).ToList();
+            ResponseMessage.IsSuccess = true;
+            ResponseMessage.Data = JsonConvert.SerializeObject(areas);
+            return JsonConvert.SerializeObject(ResponseMessage);
+        }
+
+        public string ManageAreaOfInterest(long Id, long RegistrationId, bool IsSelected)
+        {
+            var mappings = _context.UserTagMapping.Where(p => p.TagId == Id && p.RegistrationId == RegistrationId).ToList();
+            if (!IsSelected)
+            {
+                _context.RemoveRange(mappings);
+            }
+            else if (mappings.Count == 0)
+            {
+                _context.Add(new Ml.UserTagMapping { RegistrationId = RegistrationId, TagId = Id });
+            }
+            _context.SaveChanges();
+            ResponseMessage.IsSuccess = true;
+            ResponseMessage.SuccessMessage = Messages.DataUpdated.Replace("@Type", "Area of interest");
+            return JsonConvert.SerializeObject(ResponseMessage);
+        }
+
+        public async Task<bool> GetClaimsDetailsByGuidRegistrationId(Guid currentGuid, long registrationId)
+        {
+            return await _context.UserInviteLink.AnyAsync(p => p.UserInviteID == currentGuid && p.RegistrationID == registrationId);
+        }
+
         public async Task<string> AddWebsiteUser(Ml.Registration registrationData)
         {
             using (IDbContextTransaction Transactions = _context.Database.BeginTransaction())

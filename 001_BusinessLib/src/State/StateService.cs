@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using UtilityLib;
+using StaticMessages = UtilityLib.StaticMessages;
 using UtilityLib.Extensions;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;

@@ -1,7 +1,6 @@
 using DatabaseLib;
 using ModelLib.DatabaseModels;
 using ModelLib.DatabaseResponse;
-using ModelLib.PageModel.AddImage;
 using ModelLib.ResponseModel;
 using ModelLib.UtilityModel;
 using Newtonsoft.Json;

@@ -10,12 +10,10 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
     #line 3 "D:\Projects\githubrepo\lorvelin\LorveLin.Views\Views\WebBlogs\UserDetail.cshtml"
-    using ModelLib.Helpers;
 
     #line default
     #line hidden
     #line 4 "D:\Projects\githubrepo\lorvelin\LorveLin.Views\Views\WebBlogs\UserDetail.cshtml"
-    using UtilityLib.Helper;
 
     #line default
     #line hidden
@@ -25,7 +23,6 @@ namespace AspNetCore
     #line default
     #line hidden
     #line 1 "D:\Projects\githubrepo\lorvelin\LorveLin.Views\Views\WebBlogs\UserDetail.cshtml"
-    using ModelLib.ViewModels;
 
     #line default
     #line hidden

@@ -17,12 +17,10 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.Razor;
     using Microsoft.AspNetCore.Mvc.TagHelpers;
 #line 2 "/Views/_ViewImports.cshtml"
-using LorveLin;
 
 #line default
 #line hidden
 #line 1 "/Views/_ViewImports.cshtml"
-using LorveLin.Controllers;
 
 #line default
 #line hidden

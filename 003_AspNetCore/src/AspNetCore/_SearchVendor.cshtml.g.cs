@@ -33,14 +33,12 @@ using ModelLib.DatabaseModels;
     #nullable disable
     #nullable restore
     #line (5,1)-(6,1) "G:\Source\LorveLin.UI\Views\_ViewImports.cshtml"
-using LorveLin;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
     #line (6,1)-(7,1) "G:\Source\LorveLin.UI\Views\_ViewImports.cshtml"
-using LorveLin.Models;
 
 #line default
 #line hidden

@@ -12,14 +12,12 @@ namespace AspNetCore
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
 #nullable restore
 #line 1 "C:\Users\devuser\source\repos\LorveLinWeb\Views\_ViewImports.cshtml"
-using LorveLin;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
 #line 2 "C:\Users\devuser\source\repos\LorveLinWeb\Views\_ViewImports.cshtml"
-using LorveLin.Models;
 
 #line default
 #line hidden

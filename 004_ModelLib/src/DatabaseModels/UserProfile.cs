@@ -29,8 +29,8 @@ namespace ModelLib.DatabaseModels
         public string Address1 { get; set; }
         public string Address2 { get; set; }
         public int PinCode { get; set; }
-        public long State { get; set; }
-        public long City { get; set; }
+        public long? State { get; set; }
+        public long? City { get; set; }
         public string Twitter { get; set; }
         public string Pinterest { get; set; }
         public string Youtube { get; set; }

@@ -1,0 +1,9 @@
+using System;
+
+namespace ModelLib.Paging
+{
+    public class Paging
+    {
+        public DateTime ModifiedDate { get; set; }
+    }
+}

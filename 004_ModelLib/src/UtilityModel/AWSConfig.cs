@@ -1,0 +1,6 @@
+namespace ModelLib.UtilityModel
+{
+    public class AWSConfig
+    {
+    }
+}

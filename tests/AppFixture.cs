@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using DatabaseLib;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using ModelLib.ResponseModel;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The program itself, on a database of its own (vendorsite_test) that is made fresh for the run.
+    /// </summary>
+    public class AppFixture : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        public WebApplicationFactory<Program> Factory { get; }
+
+        public AppFixture()
+        {
+            Factory = new WebApplicationFactory<Program>().WithWebHostBuilder(b =>
+            {
+                b.UseSetting("ConnectionStrings:DefaultConnection", "Server=127.0.0.1;Port=3306;Database=vendorsite_test;User=vendorsite;Password=vendorsite");
+                b.UseSetting("WebLinkConfiguration:WebsiteLink", "http://localhost/");
+            });
+            var context = Service<DatabaseContext>();
+            context.Database.EnsureDeleted();
+            context.Database.EnsureCreated();
+        }
+
+        /// <summary>A service from a new scope, as one request of the program gets it.</summary>
+        public T Service<T>() => Factory.Services.CreateScope().ServiceProvider.GetRequiredService<T>();
+
+        public static ResponseModel Read(string json) => JsonConvert.DeserializeObject<ResponseModel>(json);
+
+        public static T Data<T>(string json) => JsonConvert.DeserializeObject<T>(Read(json).Data);
+
+        public static List<T> Rows<T>(string json) => JsonConvert.DeserializeObject<List<T>>(json);
+
+        public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..10];
+
+        /// <summary>Waits until a line of the file (the mail or SMS log) contains every text.</summary>
+        public static bool Logged(string file, params string[] texts)
+        {
+            var path = Path.Combine(Root, ".run", file);
+            for (var i = 0; i < 50; i++)
+            {
+                if (File.Exists(path))
+                {
+                    var log = File.ReadAllText(path);
+                    if (texts.All(log.Contains)) return true;
+                }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        private static string FindRoot()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "VendorSite.slnx"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        public void Dispose() => Factory.Dispose();
+    }
+
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<AppFixture> { }
+}
