@@ -507,6 +507,16 @@ namespace BusinessLib.Login
                 if (_context.Registrations.Any(p => p.MobileNumber == Mobile))
                 {
                     var data = _context.Registrations.FirstOrDefault(p => p.MobileNumber == Mobile);
+                    Ml.ResetPasswordLink resetLink = new Ml.ResetPasswordLink
+                    {
+                        ResetPasswodID = Guid.NewGuid(),
+                        RegistrationID = data.RegistrationID,
+                        IsUsed = false,
+                        ExpiryDate = DateTime.Now.AddDays(1)
+                    };
+                    _context.Add(resetLink);
+                    _context.SaveChanges();
+                    _EmailService.SendForgotPasswordEmailAsync(new ForgotPasswordEmailSendModel { Email = data.Email, Link = Weblinks.WebsiteLink + resetLink.ResetPasswodID });
                     ResponseMessage.IsSuccess = true;
                     ResponseMessage.Data = JsonConvert.SerializeObject(data);
                 }
@@ -750,7 +760,6 @@ namespace BusinessLib.Login
                     _context.AddRange(InterestAreaId.Split(",").Select(val => new Ml.UserTagMapping { RegistrationId = UserId, TagId = Convert.ToInt64(val) }));
                 }
                 data.IsProfileComplete = true;
-                data.ModifiedBy = UserId;
                 data.ModifiedDate = DateTime.Now;
                 _context.Update(data);
                 if (Convert.ToBoolean(_context.SaveChanges()))

@@ -43,6 +43,11 @@ namespace UtilityLib.Email
             return SendAsync(model.Email, "Your OTP", $"Dear {model.Name},\n\nYour OTP is {model.OTP}. It is valid for 10 minutes.\n\n{model.Year}");
         }
 
+        public Task SendForgotPasswordEmailAsync(ForgotPasswordEmailSendModel model)
+        {
+            return SendAsync(model.Email, "Reset your password", $"Hello,\n\nOpen this link within a day to set a new password:\n{model.Link}\n\n{model.Year}");
+        }
+
         private static string EnquiryText(ContactUsEmailSendModel model)
         {
             return $"Name: {model.Name}\nEmail: {model.Email}\nPhone: {model.PhoneNumber}\nMessage: {model.Messages}";

@@ -10,5 +10,6 @@ namespace UtilityLib.Email
         Task SendVendorContactUsQueryEmailAsync(ContactUsEmailSendModel model);
         Task SendregistraionQueryEmailAsync(ContactUsEmailSendModel model);
         Task SendOTPEmailAsync(SendOTPEmailModel model);
+        Task SendForgotPasswordEmailAsync(ForgotPasswordEmailSendModel model);
     }
 }
