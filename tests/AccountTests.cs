@@ -38,8 +38,6 @@ namespace Tests
         private int Otp(long id, int type) => Db.MobileEmailVerifications.Where(p => p.RegistrationId == id && p.Type == type && !p.IsUsed)
             .OrderByDescending(p => p.VerificationId).First().OTP;
 
-        private async Task<long> NewTag() => Data<Tags>(await app.Service<ITags>().Add(new Tags { TagName = Unique("Tag"), Url = Unique("tag") }, 1)).TagId;
-
         [Fact]
         public async Task Registration_with_password_verifies_mobile_then_email()
         {
@@ -149,7 +147,7 @@ namespace Tests
         {
             var user = await Register();
             var id = user.RegistrationID;
-            var (tag1, tag2) = (await NewTag(), await NewTag());
+            var (tag1, tag2) = ((await app.NewTag()).TagId, (await app.NewTag()).TagId);
             var cityName = Unique("City");
             await app.Service<ICity>().Add(cityName);
             var city = Data<City>(await app.Service<ICity>().CheckIfCityExists(cityName)).CityId;
@@ -232,7 +230,7 @@ namespace Tests
             Assert.False(await Login.GetClaimsDetailsByGuidRegistrationId(Guid.NewGuid(), id));
             Assert.Equal("Mobile Number already exists.", Read(await Login.InviteUser(NewUser(mobile: invited.MobileNumber))).ErrorMessage);
 
-            var (tag1, tag2) = (await NewTag(), await NewTag());
+            var (tag1, tag2) = ((await app.NewTag()).TagId, (await app.NewTag()).TagId);
             Assert.True(Read(Login.AddIncompleteDetails(id, tag1.ToString())).IsSuccess);
             Assert.True(Db.Registrations.Find(id).IsProfileComplete);
             var areas = Data<List<TablesMappingBindingModel>>(Login.GetAreaOfInterest(id));

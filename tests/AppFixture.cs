@@ -7,6 +7,7 @@ using DatabaseLib;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using ModelLib.DatabaseModels;
 using ModelLib.ResponseModel;
 using Newtonsoft.Json;
 using Xunit;
@@ -35,6 +36,26 @@ namespace Tests
 
         /// <summary>A service from a new scope, as one request of the program gets it.</summary>
         public T Service<T>() => Factory.Services.CreateScope().ServiceProvider.GetRequiredService<T>();
+
+        /// <summary>A vendor with a full profile in a state and a city of its own, mapped to the given tags.</summary>
+        public UserProfile AddVendor(int userType, string price = "50000", int rating = 4, params long[] tags)
+        {
+            var db = Service<DatabaseContext>();
+            var profile = new UserProfile
+            {
+                Registration = new Registration { Name = Unique("Vendor"), UserName = Unique("vendor"), MobileNumber = Unique("7"), Email = Unique("v") + "@example.com", UserType = userType, IsProfileComplete = true },
+                states = new State { state = Unique("State") }, cities = new City { city = Unique("City") },
+                Pricerange = price, Googlestarrating = rating, Url = Unique("url"), CardImage = "card.jpg"
+            };
+            db.Add(profile);
+            db.SaveChanges();
+            db.AddRange(tags.Select(t => new UserTagMapping { RegistrationId = profile.RegistrationId, TagId = t }));
+            db.SaveChanges();
+            return profile;
+        }
+
+        public async System.Threading.Tasks.Task<Tags> NewTag(string name = null) =>
+            Data<Tags>(await Service<BusinessLib.Tags.ITags>().Add(new Tags { TagName = name ?? Unique("Tag"), Url = Unique("tag") }, 1));
 
         public static ResponseModel Read(string json) => JsonConvert.DeserializeObject<ResponseModel>(json);
 

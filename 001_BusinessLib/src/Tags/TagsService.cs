@@ -364,9 +364,8 @@ namespace BusinessLib.Tags
         {
             try
             {
-                // Only the stored Url is lowercased. The argument is compared as given, so a Url
-                // with capital letters never matches.
-                var data = await _context.Tags.AsNoTracking().Where(p => p.Url.ToLower().Equals(Url)).FirstOrDefaultAsync();
+                // Both the stored Url and the argument are lowercased, as Update compares them.
+                var data = await _context.Tags.AsNoTracking().Where(p => p.Url.ToLower().Equals(Url.ToLower())).FirstOrDefaultAsync();
                 if (data != null)
                 {
                     ResponseMessage.IsSuccess = true;

@@ -781,7 +781,7 @@ namespace BusinessLib.UserProfileData
                     else if (int.Parse(Price) == 3)
                     {
 
-                        MinAmount = 69999;
+                        MinAmount = 70000;
                         data = data.Where(p => Convert.ToDecimal(p.Pricerange) >= MinAmount).AsQueryable();
 
                     }
