@@ -226,9 +226,9 @@ namespace BusinessLib.Images
                 List<ImageUploads> ImageUploads = new();
                 List<Category> Category = await _context.Categories.Where(p => p.CategoryName.Contains(Text)).ToListAsync();
                 List<Tags> Tags = await _context.Tags.Where(p => p.TagName.Contains(Text)).ToListAsync();
-                ImageUploads.AddRange(await _context.ImageUploads.Where(p => Category.Select(c=>c.CategoryId).Contains(p.CategoryId)).ToListAsync());
+                ImageUploads.AddRange(await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => Category.Select(c=>c.CategoryId).Contains(p.CategoryId)).ToListAsync());
                 List<Guid> ImageMappingData = await _context.ImageTagMappings.Where(p => Tags.Select(t => t.TagId).Contains(p.TagId)).Select(p=>p.ImageId).ToListAsync();
-                ImageUploads.AddRange(await _context.ImageUploads.Where(p => ImageMappingData.Contains(p.ImageId)).ToListAsync());
+                ImageUploads.AddRange(await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => ImageMappingData.Contains(p.ImageId)).ToListAsync());
                 Search.ImageUploads = ImageUploads.Distinct().ToList();
                 Search.Category = Category;
                 Search.Tags = Tags;
