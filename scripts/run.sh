@@ -38,10 +38,6 @@ fi
 
 case "${1:-}" in
   test) dotnet test tests/Tests.csproj ;;
-  start)
-    if [ ! -f 003_AspNetCore/src/wwwroot/lib/jquery/jquery.min.js ]; then
-      (cd 003_AspNetCore/src && npm install --no-save --no-audit --no-fund jquery@3.7.1 >/dev/null)
-    fi
-    dotnet run --project 003_AspNetCore/src --urls http://127.0.0.1:5000 ;;
+  start) dotnet run --project 003_AspNetCore/src --urls http://127.0.0.1:5000 ;;
   *) echo "usage: bash scripts/run.sh test|start" >&2; exit 2 ;;
 esac

@@ -1,3 +1,4 @@
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_WebBlogs_UserDetail), @"mvc.1.0.view", @"/Views/WebBlogs/UserDetail.cshtml")]
 namespace AspNetCore
 {
     #line hidden

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_WebBlogs__SearchVendor), @"mvc.1.0.view", @"/Views/WebBlogs/_SearchVendor.cshtml")]
 namespace AspNetCore
 {
     #line hidden

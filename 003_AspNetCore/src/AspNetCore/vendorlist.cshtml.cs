@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemAttribute(typeof(AspNetCore.Views_WebBlogs_vendorlist), @"mvc.1.0.view", @"/Views/WebBlogs/vendorlist.cshtml")]
 namespace AspNetCore
 {
     #line hidden
