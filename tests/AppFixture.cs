@@ -61,7 +61,10 @@ namespace Tests
 
         public static T Data<T>(string json) => JsonConvert.DeserializeObject<T>(Read(json).Data);
 
-        public static List<T> Rows<T>(string json) => JsonConvert.DeserializeObject<List<T>>(json);
+        /// <summary>For a ResponseModel's Data where the service hands the model back, and for a page's rows.</summary>
+        public static T JsonData<T>(string json) => JsonConvert.DeserializeObject<T>(json);
+
+        public static List<T> Rows<T>(string json) => JsonData<List<T>>(json);
 
         public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..10];
 

@@ -130,7 +130,5 @@ namespace Tests
             Assert.Equal(vendor.Registration.Name, page.ImageUploads.Single().ImageUploads.CreatedUser.Name);
             Assert.Equal("Tags not found.", Read(await Tags.DetailsbyId(long.MaxValue)).ErrorMessage);
         }
-
-        private static T JsonData<T>(string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
     }
 }

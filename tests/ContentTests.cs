@@ -30,7 +30,7 @@ namespace Tests
             Assert.Equal("Blog already exists.", Read(await Blogs.Add(new Blogs { CategoryID = category.CategoryId, BlogTitle = Unique("T"), BlogUrl = category.Url }, 1)).ErrorMessage);
             Assert.True(Read(await Blogs.CheckIfExists(blog.BlogUrl)).IsSuccess);
 
-            var stored = Newtonsoft.Json.JsonConvert.DeserializeObject<Blogs>((await Blogs.GetDataById(blog.BlogID)).Data);
+            var stored = JsonData<Blogs>((await Blogs.GetDataById(blog.BlogID)).Data);
             stored.Description = "changed";
             Assert.True(Read(await Blogs.Update(stored, 1)).IsSuccess);
             var other = await NewBlog(category.CategoryId);

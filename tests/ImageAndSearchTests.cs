@@ -100,7 +100,5 @@ namespace Tests
             Assert.Equal("Enquiry not found.", Read(await app.Service<IHelper>().DeleteContact(long.MaxValue, 1)).ErrorMessage);
             Assert.False((await app.Service<IHelper>().GetEnquiryDataById(long.MaxValue)).IsSuccess);
         }
-
-        private static T JsonData<T>(string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
     }
 }
