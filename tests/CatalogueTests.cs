@@ -82,6 +82,8 @@ namespace Tests
             var name = Unique("Model");
             var id = Data<CameraModels>(await Cameras.Add(new CameraModels { BrandId = brand, Name = name, Url = Unique("model") }, 1)).CameraModelId;
             var second = Data<CameraModels>(await Cameras.Add(new CameraModels { BrandId = brand, Name = Unique("Model"), Url = Unique("model") }, 1));
+            Assert.Equal("CameraModel already exists.", Read(await Cameras.Add(new CameraModels { BrandId = brand, Name = Unique("Model"), Url = second.Url }, 1)).ErrorMessage);
+            Assert.Equal(second.CameraModelId, Data<CameraModels>(await Cameras.CheckIfExists(second.Url)).CameraModelId);
             await Cameras.Add(new CameraModels { BrandId = brand + 1000, Name = Unique("Model"), Url = Unique("model") }, 1);
             Assert.Equal(new[] { id, second.CameraModelId }, Data<List<CameraModels>>(await Cameras.ListByBrandId(brand)).Select(p => p.CameraModelId).OrderBy(p => p));
             Assert.Equal(name, JsonData<CameraModels>((await Cameras.GetDataById(id)).Data).Name);

@@ -27,8 +27,8 @@ namespace Tests
         {
             var category = await NewCategory();
             var blog = await NewBlog(category.CategoryId);
-            Assert.Equal("Blog already exists.", Read(await Blogs.Add(new Blogs { CategoryID = category.CategoryId, BlogTitle = Unique("T"), BlogUrl = category.Url }, 1)).ErrorMessage);
-            Assert.True(Read(await Blogs.CheckIfExists(blog.BlogUrl)).IsSuccess);
+            Assert.Equal("Blog already exists.", Read(await Blogs.Add(new Blogs { CategoryID = category.CategoryId, BlogTitle = Unique("T"), BlogUrl = blog.BlogUrl }, 1)).ErrorMessage);
+            Assert.Equal(blog.BlogID, Data<Blogs>(await Blogs.CheckIfExists(blog.BlogUrl)).BlogID);
 
             var stored = JsonData<Blogs>((await Blogs.GetDataById(blog.BlogID)).Data);
             stored.Description = "changed";

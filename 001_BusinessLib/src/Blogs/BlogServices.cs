@@ -82,7 +82,7 @@ namespace BusinessLib.Blogs
                 if (await _context.Blogs.Where(p => p.BlogUrl == Url && p.IsActive == true && p.IsValid == true).AnyAsync())
                 {
                     ResponseMessage.IsSuccess = true;
-                    ResponseMessage.Data = (await _context.Categories.Where(p => p.Url == Url && p.IsActive == true && p.IsValid == true).FirstOrDefaultAsync()).SerializeObjectWithLoopHandling();
+                    ResponseMessage.Data = (await _context.Blogs.Where(p => p.BlogUrl == Url && p.IsActive == true && p.IsValid == true).FirstOrDefaultAsync()).SerializeObjectWithLoopHandling();
                 }
                 else
                 {
@@ -248,8 +248,8 @@ namespace BusinessLib.Blogs
         {
             try
             {
-                // A new blog is rejected when its URL equals the URL of an active, valid category.
-                if (!await _context.Categories.Where(p => p.Url == Add.BlogUrl && p.IsActive == true && p.IsValid == true).AnyAsync())
+                // A new blog is rejected when its URL equals the URL of an active, valid blog.
+                if (!await _context.Blogs.Where(p => p.BlogUrl == Add.BlogUrl && p.IsActive == true && p.IsValid == true).AnyAsync())
                 {
                     Add.CreatedBy = registrationId;
                     Add.CreatedDate = DateTime.Now;

@@ -46,7 +46,7 @@ namespace  BusinessLib.CameraModels
                 if (await _context.CameraModels.Where(p => p.Url == Url && p.IsActive == true && p.IsValid == true).AnyAsync())
                 {
                     ResponseMessage.IsSuccess = true;
-                    ResponseMessage.Data = Newtonsoft.Json.JsonConvert.SerializeObject(await _context.Categories.Where(p => p.Url == Url && p.IsActive == true && p.IsValid == true).FirstOrDefaultAsync());
+                    ResponseMessage.Data = Newtonsoft.Json.JsonConvert.SerializeObject(await _context.CameraModels.Where(p => p.Url == Url && p.IsActive == true && p.IsValid == true).FirstOrDefaultAsync());
                 }
                 else
                 {
@@ -190,7 +190,7 @@ namespace  BusinessLib.CameraModels
         {
             try
             {
-                if (!await _context.Categories.Where(p => p.Url == DataToAdd.Url && p.IsActive == true && p.IsValid == true).AnyAsync())
+                if (!await _context.CameraModels.Where(p => p.Url == DataToAdd.Url && p.IsActive == true && p.IsValid == true).AnyAsync())
                 {
                     // Only the Created fields are stamped here. The Modified fields are saved
                     // exactly as the caller supplied them.
@@ -217,7 +217,7 @@ namespace  BusinessLib.CameraModels
                 else
                 {
                     ResponseMessage.IsSuccess = false;
-                    ResponseMessage.ErrorMessage = Messages.AlreadyExists.Replace("@Type", "Blog");
+                    ResponseMessage.ErrorMessage = Messages.AlreadyExists.Replace("@Type", "CameraModel");
                 }
             }
             catch (Exception ex)
