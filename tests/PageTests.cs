@@ -31,8 +31,9 @@ namespace Tests
             var tag = await app.NewTag();
             var vendor = app.AddVendor(31, tags: tag.TagId);
             var html = await Get("/WebBlogs/vendorlist/31");
-            foreach (var text in new[] { vendor.Registration.Name, tag.TagName, vendor.cities.city, vendor.states.state, "/lib/jquery/jquery.min.js" })
+            foreach (var text in new[] { vendor.Registration.Name, tag.TagName, vendor.cities.city, vendor.states.state, "/lib/jquery/jquery.min.js", "/lib/tailwind/site.css" })
                 Assert.Contains(text, html);
+            Assert.Contains(".w-5{", await Get("/lib/tailwind/site.css"));
         }
 
         [Fact]
