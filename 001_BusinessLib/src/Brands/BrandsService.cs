@@ -245,14 +245,11 @@ namespace BusinessLib.Brands
         }
         public async Task<string> CheckIfTagExists(string BrandUrl)
         {
-            if (await _context.Brands.Where(p => p.BrandUrl == BrandUrl && p.IsActive == true && p.IsValid == true).AnyAsync())
+            var brand = await _context.Brands.Where(p => p.BrandUrl == BrandUrl && p.IsActive == true && p.IsValid == true).FirstOrDefaultAsync();
+            ResponseMessage.IsSuccess = brand != null;
+            if (brand != null)
             {
-                ResponseMessage.IsSuccess = true;
-                ResponseMessage.Data = (await _context.Brands.Where(p => p.BrandUrl == BrandUrl && p.IsActive == true && p.IsValid == true).FirstOrDefaultAsync()).SerializeObjectWithLoopHandling();
-            }
-            else
-            {
-                ResponseMessage.IsSuccess = false;
+                ResponseMessage.Data = brand.SerializeObjectWithLoopHandling();
             }
             return JsonConvert.SerializeObject(ResponseMessage);
         }
