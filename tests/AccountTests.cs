@@ -46,6 +46,7 @@ namespace Tests
             var id = Data<Registration>(await Login.CheckIfUserExists(user.MobileNumber)).RegistrationID;
             Assert.Equal("/account/verifymobile/" + id, reply.Url);
             Assert.True(Logged("smtp.log", user.Email, "Your OTP is " + Otp(id, 2)));
+            Assert.True(Logged("sms.log", user.MobileNumber, "verification OTP is " + Otp(id, 1)));
 
             Assert.Equal("/account/verifyemail/" + id, Read(await Login.VerifyOtp(id, Otp(id, 1), 1)).Url);
             Assert.True(Read(await Login.ResendOtp(id, 2)).IsSuccess);
@@ -216,6 +217,7 @@ namespace Tests
             Assert.Equal(1, (await app.Service<ITags>().GetPaginatedUsers(visitor.Name, 1, 10, "", "desc")).Item2);
             Assert.True(Read(await app.Service<ITags>().DeleteUser(visitor.RegistrationID, 1)).IsSuccess);
             Assert.Equal(0, (await app.Service<ITags>().GetPaginatedUsers(visitor.Name, 1, 10, "", "desc")).Item2);
+            Assert.Equal(0, (await Login.GetAllUser(visitor.Name, 1, 10, "", "desc")).Item2);
         }
 
         [Fact]

@@ -55,7 +55,7 @@ namespace Tests
         {
             var url = Unique("brand");
             var id = Data<Brands>(await Brands.Add(new Brands { BrandName = Unique("Brand"), BrandUrl = url }, 1)).BrandId;
-            Assert.False(Read(await Brands.Add(new Brands { BrandName = Unique("Brand"), BrandUrl = url }, 1)).IsSuccess);
+            Assert.Equal("Brand already exists.", Read(await Brands.Add(new Brands { BrandName = Unique("Brand"), BrandUrl = url }, 1)).ErrorMessage);
             Assert.Equal(id, Data<Brands>(await Brands.CheckIfTagExists(url)).BrandId);
             Assert.False(Read(await Brands.CheckIfTagExists(Unique("none"))).IsSuccess);
 
@@ -129,8 +129,13 @@ namespace Tests
             Assert.Equal("t.jpg", byId.Single().ImageUploads.ImageUrl);
             var page = Data<TagDetailPage>(await Tags.DetailsbyUrl(tag.Url));
             Assert.Equal(tag.TagId, page.Tags.TagId);
+            Assert.False(Read(await Tags.DetailsbyUrl(tag.Url[..^1])).IsSuccess);
             Assert.Equal(vendor.Registration.Name, page.ImageUploads.Single().ImageUploads.CreatedUser.Name);
             Assert.Equal("Tags not found.", Read(await Tags.DetailsbyId(long.MaxValue)).ErrorMessage);
+
+            await app.Service<IImages>().DeleteImage(byId.Single().ImageId, vendor.RegistrationId);
+            Assert.Empty(Data<List<ImageTagMappings>>(await Tags.DetailsbyId(tag.TagId)));
+            Assert.Empty(Data<TagDetailPage>(await Tags.DetailsbyUrl(tag.Url)).ImageUploads);
         }
     }
 }

@@ -67,6 +67,7 @@ namespace Tests
             var detail = Data<BlogDetail>(await Blogs.BlogDetailByUrl(blog.BlogUrl));
             Assert.Equal(blog.BlogTitle, detail.Blog.BlogTitle);
             Assert.Equal(new[] { related.BlogID }, detail.RecentBlogs.Select(p => p.BlogID));
+            Assert.Equal("Blog not found.", Read(await Blogs.BlogDetailByUrl(inactive.BlogUrl)).ErrorMessage);
         }
 
         [Fact]

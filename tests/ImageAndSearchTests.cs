@@ -44,6 +44,11 @@ namespace Tests
             Assert.True(Read(await Images.DeleteImage(first.ImageId, user)).IsSuccess);
             Assert.Equal(0, (await Images.GetPaginated(0, 0, tag.TagId, user, "", 1, 10, "", "desc")).Item2);
             Assert.Equal("Image not found.", Read(await Images.DeleteImage(Guid.NewGuid(), user)).ErrorMessage);
+
+            var stranger = app.AddVendor(2).RegistrationId;
+            var untagged = await Upload(stranger, "");
+            Assert.Equal("Image not found.", Read(await Images.DeleteImage(untagged.ImageId, user)).ErrorMessage);
+            Assert.True(Read(await Images.DeleteImage(untagged.ImageId, stranger)).IsSuccess);
         }
 
         [Fact]
@@ -70,6 +75,9 @@ namespace Tests
             Assert.Contains(home.ImageUploads, p => p.ImageId == tagged.ImageId);
             Assert.Contains(home.Tags, p => p.TagId == tag.TagId);
             Assert.Contains(home.Category, p => p.CategoryId == category.CategoryId);
+
+            await Images.DeleteImage(inCategory.ImageId, vendor.RegistrationId);
+            Assert.Equal(new[] { tagged.ImageId }, Data<SearchPageBinding>(await Images.WebSearch(word)).ImageUploads.Select(p => p.ImageId));
         }
 
         [Fact]

@@ -20,6 +20,9 @@ namespace Tests
             var title = Unique("Service");
             var id = Data<UserServices>(await Profiles.AddServices(title, 1, 20000, "Weddings", "service.jpg")).ServicesID;
             Assert.Equal("Services already exists.", Read(await Profiles.AddServices(title, 1, 1, "again", "x.jpg")).ErrorMessage);
+            var other = app.AddVendor(2).RegistrationId;
+            Assert.True(Read(await Profiles.AddServices(title, other, 1, "theirs", "x.jpg")).IsSuccess);
+            Assert.Equal("Service not found.", Read(await Profiles.DeleteService(id, other)).ErrorMessage);
             Assert.True(Read(await Profiles.EditServices(id, title, 1, 25000, "Weddings and more", "")).IsSuccess);
             var stored = Data<UserServices>(await Profiles.GetServiceById(id));
             Assert.Equal(("service.jpg", 25000), (stored.ServiceImage, stored.PriceRange));
@@ -34,6 +37,9 @@ namespace Tests
             var name = Unique("Client");
             var id = Data<UserTestimonials>(await Profiles.AddTestimonial(name, 1, "Great", "face.jpg")).TestimonialID;
             Assert.False(Read(await Profiles.AddTestimonial(name, 1, "again", "x.jpg")).IsSuccess);
+            var other = app.AddVendor(2).RegistrationId;
+            Assert.True(Read(await Profiles.AddTestimonial(name, other, "theirs", "x.jpg")).IsSuccess);
+            Assert.False(Read(await Profiles.DeleteTestimonial(id, other)).IsSuccess);
             await Profiles.EditTestimonial(id, name, 1, "Great work", null);
             var stored = Data<UserTestimonials>(await Profiles.GetTestimonialById(id));
             Assert.Equal(("face.jpg", "Great work"), (stored.Image, stored.Description));
@@ -49,6 +55,9 @@ namespace Tests
             var title = Unique("Award");
             var id = Data<UserAchievements>(await Profiles.AddAchivement(title, 1, "Best", "award.jpg")).AchievementID;
             Assert.False(Read(await Profiles.AddAchivement(title, 1, "again", "x.jpg")).IsSuccess);
+            var other = app.AddVendor(2).RegistrationId;
+            Assert.True(Read(await Profiles.AddAchivement(title, other, "theirs", "x.jpg")).IsSuccess);
+            Assert.Equal("Achievement not found.", Read(await Profiles.DeleteAchievement(id, other)).ErrorMessage);
             await Profiles.EditAchivement(id, title, 1, "Best of year", "");
             var stored = Data<UserAchievements>(await Profiles.GetAchivementById(id));
             Assert.Equal(("award.jpg", "Best of year"), (stored.AchievementImage, stored.Description));
@@ -60,9 +69,14 @@ namespace Tests
         public async Task Vendor_directory_lists_and_details_vendors()
         {
             var tag = await app.NewTag();
+            app.AddVendor(13);
             var vendor = app.AddVendor(12, tags: tag.TagId);
             await Profiles.AddServices(Unique("Service"), vendor.RegistrationId, 100, "d", "s.jpg");
+            var gone = Data<UserServices>(await Profiles.AddServices(Unique("Service"), vendor.RegistrationId, 100, "d", "s.jpg")).ServicesID;
+            await Profiles.DeleteService(gone, vendor.RegistrationId);
             await app.Service<IImages>().ImagesAdd(new ImageUploads { Description = "d", ImageUrl = "v.jpg" }, vendor.RegistrationId, tag.TagId.ToString());
+            var removed = Data<ImageUploads>(await app.Service<IImages>().ImagesAdd(new ImageUploads { Description = "d", ImageUrl = "gone.jpg" }, vendor.RegistrationId, ""));
+            await app.Service<IImages>().DeleteImage(removed.ImageId, vendor.RegistrationId);
 
             Assert.Contains(Data<ModelLib.DatabaseResponse.UserListForFrontEnd>(await Profiles.ListUsers()).AllUser, p => p.RegistrationId == vendor.RegistrationId);
             var byType = Data<UserDetail>(await Profiles.ListByUserType(12, ""));
@@ -73,10 +87,11 @@ namespace Tests
             var byUrl = Data<UserDetail>(await Profiles.UserDataByUrl(vendor.Url));
             Assert.Equal(vendor.Registration.Name, byUrl.UserProfile.Registration.Name);
             Assert.Equal("v.jpg", byUrl.ImageUploadslist.Single().ImageUrl);
-            Assert.Contains(Data<List<UserProfile>>(await Profiles.UserDetail(vendor.RegistrationId)), p => p.RegistrationId == vendor.RegistrationId);
+            Assert.Equal("User not found.", Read(await Profiles.UserDataByUrl(Unique("nobody"))).ErrorMessage);
+            Assert.Equal(vendor.RegistrationId, Data<List<UserProfile>>(await Profiles.UserDetail(vendor.RegistrationId)).Single().RegistrationId);
             Assert.False(Read(await Profiles.UserDetail(long.MaxValue)).IsSuccess);
             var byName = Data<UserDetail>(await Profiles.GetIdByData(vendor.Registration.UserName));
-            Assert.Equal(vendor.RegistrationId, byName.UserProfile.RegistrationId);
+            Assert.Equal((vendor.RegistrationId, vendor.RegistrationId), (byName.UserProfile.RegistrationId, byName.UserProfiles.RegistrationId));
             Assert.Single(byName.UserServices);
             Assert.Equal("User not found.", Read(await Profiles.GetIdByData(Unique("nobody"))).ErrorMessage);
             Assert.Contains(Data<List<UserTagMapping>>(await Profiles.UserTagMappingList()), p => p.RegistrationId == vendor.RegistrationId && p.Tag.TagId == tag.TagId);

@@ -431,6 +431,12 @@ namespace BusinessLib.Blogs
                                                     .Include(p => p.CreatedUser)
                                                     .Where(p => p.BlogUrl == Url && p.IsActive == true && p.IsValid == true)
                                                     .FirstOrDefaultAsync();
+                if (BlogDetail.Blog == null)
+                {
+                    ResponseMessage.IsSuccess = false;
+                    ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Blog");
+                    return ResponseMessage.SerializeObjectWithLoopHandling();
+                }
                 // Related posts are the six newest active, valid posts in the same category,
                 // excluding the post being viewed.
                 BlogDetail.RecentBlogs = await _context.Blogs.Include(p => p.Category)

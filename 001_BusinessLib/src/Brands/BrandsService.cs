@@ -43,7 +43,7 @@ namespace BusinessLib.Brands
             {
                 // The URL is unique only among brands that are both active and valid. A URL held
                 // by an inactive or deleted brand can be used again. If a match is found, nothing
-                // is saved and the shared response goes back as it was.
+                // is saved and the brand is refused as already existing.
                 if (!(await _context.Brands.Where(p => p.BrandUrl == brands.BrandUrl && p.IsActive == true && p.IsValid == true).AnyAsync()))
                 {
                     brands.CreatedBy = registrationId;
@@ -60,6 +60,11 @@ namespace BusinessLib.Brands
                         ResponseMessage.IsSuccess = false;
                         ResponseMessage.ErrorMessage = Messages.DataNotAdded.Replace("@Type", "Brand");
                     }
+                }
+                else
+                {
+                    ResponseMessage.IsSuccess = false;
+                    ResponseMessage.ErrorMessage = Messages.AlreadyExists.Replace("@Type", "Brand");
                 }
             }
             catch (Exception ex)
@@ -167,7 +172,7 @@ namespace BusinessLib.Brands
                     else
                     {
                         ResponseMessage.IsSuccess = false;
-                        ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Brand");
+                        ResponseMessage.ErrorMessage = Messages.DataNotUpdated.Replace("@Type", "Brand");
                     }
                 }
                 else

@@ -45,7 +45,7 @@ namespace BusinessLib.Images
                 if (CameraModelId == 0)
                     imageImageUploads =await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => p.IsValid == true).ToListAsync();
                 else
-                    imageImageUploads = _context.ImageUploads.Where(p => p.IsValid == true && p.CameraModelId == CameraModelId).ToList();
+                    imageImageUploads = await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => p.IsValid == true && p.CameraModelId == CameraModelId).ToListAsync();
                 if (Category !=0)
                     imageImageUploads = imageImageUploads.Where(p => p.CategoryId == Category).ToList();
                 if (User != 0)
@@ -127,7 +127,7 @@ namespace BusinessLib.Images
                     _context.Add(imageUploads);
                     if (Convert.ToBoolean(await _context.SaveChangesAsync()))
                     {
-                        int[] Ids = Array.ConvertAll(TagIds.Split(","), int.Parse);
+                        int[] Ids = Array.ConvertAll(TagIds.Split(",", StringSplitOptions.RemoveEmptyEntries), int.Parse);
                         
                         List<ImageTagMappings> imageTagMappings = new();
                         foreach (var item in Ids)
@@ -135,7 +135,7 @@ namespace BusinessLib.Images
                             imageTagMappings.Add(new ImageTagMappings { TagId = item, ImageId = imageUploads.ImageId });
                         }
                         _context.AddRange(imageTagMappings);
-                        if (Convert.ToBoolean(await _context.SaveChangesAsync()))
+                        if (Ids.Length == 0 || Convert.ToBoolean(await _context.SaveChangesAsync()))
                         {
                             Transactions.Commit();
                             ResponseMessage.IsSuccess = true;
@@ -197,7 +197,7 @@ namespace BusinessLib.Images
         {
             try
             {
-                if (await _context.ImageUploads.AnyAsync(p => p.IsValid == true))
+                if (await _context.ImageUploads.AnyAsync(p => p.IsValid == true && p.CreatedBy == userId))
                 {
                     var data = await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => p.IsValid == true && p.CreatedBy == userId).ToListAsync();
                     ResponseMessage.IsSuccess = true;
@@ -226,9 +226,9 @@ namespace BusinessLib.Images
                 List<ImageUploads> ImageUploads = new();
                 List<Category> Category = await _context.Categories.Where(p => p.CategoryName.Contains(Text)).ToListAsync();
                 List<Tags> Tags = await _context.Tags.Where(p => p.TagName.Contains(Text)).ToListAsync();
-                ImageUploads.AddRange(await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => Category.Select(c=>c.CategoryId).Contains(p.CategoryId)).ToListAsync());
+                ImageUploads.AddRange(await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => p.IsValid == true && Category.Select(c=>c.CategoryId).Contains(p.CategoryId)).ToListAsync());
                 List<Guid> ImageMappingData = await _context.ImageTagMappings.Where(p => Tags.Select(t => t.TagId).Contains(p.TagId)).Select(p=>p.ImageId).ToListAsync();
-                ImageUploads.AddRange(await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => ImageMappingData.Contains(p.ImageId)).ToListAsync());
+                ImageUploads.AddRange(await _context.ImageUploads.Include(p => p.CreatedUser).Where(p => p.IsValid == true && ImageMappingData.Contains(p.ImageId)).ToListAsync());
                 Search.ImageUploads = ImageUploads.Distinct().ToList();
                 Search.Category = Category;
                 Search.Tags = Tags;
@@ -273,7 +273,7 @@ namespace BusinessLib.Images
         
         public async Task<string> DeleteImage(Guid Id,long registrationId)
         {
-            if (!await _context.ImageUploads.AnyAsync(p => p.ImageId == Id))
+            if (!await _context.ImageUploads.AnyAsync(p => p.ImageId == Id && p.CreatedBy == registrationId))
             {
                 ResponseMessage.IsSuccess = false;
                 ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Image");

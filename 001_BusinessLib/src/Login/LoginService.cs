@@ -446,8 +446,8 @@ namespace BusinessLib.Login
 
                 var TotalCount = 0;
                 bool hasSearchText = string.IsNullOrWhiteSpace(SearchText) || SearchText != "null";
-                TotalCount = await _context.Registrations.Where(p => p.Name.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.Name.ToLower()) && p.UserType != 1 && (p.IsProfileComplete == false || p.IsValid == true)).CountAsync();
-                return new Tuple<string, int>((await _context.Registrations.Where(p => p.Name.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.Name.ToLower()) && p.UserType != 1 && (p.IsProfileComplete == false || p.IsValid == true)).AsQueryable().OrderBy(OrderBy, OrderDir)
+                TotalCount = await _context.Registrations.Where(p => p.Name.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.Name.ToLower()) && p.UserType != 1 && p.IsProfileComplete == false && p.IsValid == true).CountAsync();
+                return new Tuple<string, int>((await _context.Registrations.Where(p => p.Name.ToLower().Contains(hasSearchText ? SearchText.ToLower() : p.Name.ToLower()) && p.UserType != 1 && p.IsProfileComplete == false && p.IsValid == true).AsQueryable().OrderBy(OrderBy, OrderDir)
                     .Skip((PageNumber - 1) * PageSize).Take(PageSize).ToListAsync()).SerializeObjectWithLoopHandling(), TotalCount);
             }
             catch (Exception)
@@ -516,7 +516,7 @@ namespace BusinessLib.Login
                     };
                     _context.Add(resetLink);
                     _context.SaveChanges();
-                    _EmailService.SendForgotPasswordEmailAsync(new ForgotPasswordEmailSendModel { Email = data.Email, Link = Weblinks.WebsiteLink + resetLink.ResetPasswodID });
+                    _EmailService.SendForgotPasswordEmailAsync(new ForgotPasswordEmailSendModel { Email = data.Email, Link = Weblinks.WebsiteLink + resetLink.ResetPasswodID }).GetAwaiter().GetResult();
                     ResponseMessage.IsSuccess = true;
                     ResponseMessage.Data = JsonConvert.SerializeObject(data);
                 }
@@ -1101,14 +1101,8 @@ namespace BusinessLib.Login
             var RegistrationData = _context.Registrations.Find(RegistrationId);
             if (Type == (int)MobileVerification.Mobile)
             {
-                SendOTPEmailModel emailmodel = new SendOTPEmailModel
-                {
-                    Email = RegistrationData.Email,
-                    Name = RegistrationData.Name,
-                    OTP = mobileEmailVerification.OTP.ToString()
-                };
-                _EmailService.SendOTPEmailAsync(emailmodel);
-
+                string MessageToBeSent = "Your mobile verification OTP is " + mobileEmailVerification.OTP.ToString();
+                SMSSend.SendMobile(RegistrationData.MobileNumber, MessageToBeSent, "YOUR_SMS_ENTITY_ID", "YOUR_SMS_TEMPLATE_ID");
             }
             else
             {
@@ -1118,7 +1112,7 @@ namespace BusinessLib.Login
                     Name = RegistrationData.Name,
                     OTP = mobileEmailVerification.OTP.ToString()
                 };
-                _EmailService.SendOTPEmailAsync(emailmodel);
+                _EmailService.SendOTPEmailAsync(emailmodel).GetAwaiter().GetResult();
             }
         }
         private void InsertIntoLoginOTPTable(long RegistrationId)

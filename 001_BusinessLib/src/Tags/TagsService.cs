@@ -149,7 +149,7 @@ namespace BusinessLib.Tags
             // already deleted user saves again and updates ModifiedBy and ModifiedDate.
             if (!await _context.Registrations.AnyAsync(p => p.RegistrationID == UserId))
             {
-                ResponseMessage.IsSuccess = false; ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Tags");
+                ResponseMessage.IsSuccess = false; ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "User");
             }
             else
             {
@@ -537,7 +537,7 @@ namespace BusinessLib.Tags
                 {
                     // Both navigations are included so that each mapping carries its tag and its
                     // image.
-                    var data = await _context.ImageTagMappings.Include(p => p.Tags).Include(p => p.ImageUploads).Where(p => p.TagId == TagId).ToListAsync();
+                    var data = await _context.ImageTagMappings.Include(p => p.Tags).Include(p => p.ImageUploads).Where(p => p.TagId == TagId && p.ImageUploads.IsValid == true).ToListAsync();
                     ResponseMessage.IsSuccess = true;
                     // Plain JsonConvert is used here, not the loop-handling helper. Any
                     // back-reference between the included entities would make serialization throw.
@@ -561,18 +561,15 @@ namespace BusinessLib.Tags
         {
             try
             {
-                // This is a substring match on the lowercased Url. It can match tags whose Url
-                // only contains TagUrl, including soft-deleted and inactive tags.
-                if (await _context.Tags.AnyAsync(p => p.Url.ToLower().Contains(TagUrl)))
+                // The lowercased Url must equal TagUrl, and only active, valid tags count.
+                if (await _context.Tags.AnyAsync(p => p.Url.ToLower() == TagUrl && p.IsActive == true && p.IsValid == true))
                 {
                     TagDetailPage TagDetailPage = new TagDetailPage();
-                    // With several matches, the first row the database returns is used, because
-                    // there is no ordering. This lookup is synchronous, unlike the rest of the
-                    // method.
-                    TagDetailPage.Tags = _context.Tags.FirstOrDefault(p => p.Url.ToLower().Contains(TagUrl));
+                    // This lookup is synchronous, unlike the rest of the method.
+                    TagDetailPage.Tags = _context.Tags.FirstOrDefault(p => p.Url.ToLower() == TagUrl && p.IsActive == true && p.IsValid == true);
                     // ThenInclude loads each image's CreatedUser so that the detail page can show
                     // who uploaded the image.
-                    var data = await _context.ImageTagMappings.Include(p => p.Tags).Include(p => p.ImageUploads).ThenInclude(p=>p.CreatedUser).Where(p => p.TagId == TagDetailPage.Tags.TagId).ToListAsync();
+                    var data = await _context.ImageTagMappings.Include(p => p.Tags).Include(p => p.ImageUploads).ThenInclude(p=>p.CreatedUser).Where(p => p.TagId == TagDetailPage.Tags.TagId && p.ImageUploads.IsValid == true).ToListAsync();
                     TagDetailPage.ImageUploads = data;
                     ResponseMessage.IsSuccess = true;
                     ResponseMessage.Data = TagDetailPage.SerializeObjectWithLoopHandling();

@@ -43,7 +43,7 @@ namespace BusinessLib.UserProfileData
         {
             try
             {
-                if (!await _context.UserAchievements.Where(p => p.Title == Title && p.IsValid == true).AnyAsync())
+                if (!await _context.UserAchievements.Where(p => p.Title == Title && p.RegistrationId == RegistrationId && p.IsValid == true).AnyAsync())
                 {
                     var achivements = new UserAchievements()
                     {
@@ -112,8 +112,8 @@ namespace BusinessLib.UserProfileData
                     }
                     else
                     {
-                        ResponseMessage.IsSuccess = true;
-                        ResponseMessage.SuccessMessage = Messages.DataNotUpdated.Replace("@Type", "Achivement");
+                        ResponseMessage.IsSuccess = false;
+                        ResponseMessage.ErrorMessage = Messages.DataNotUpdated.Replace("@Type", "Achivement");
                     }
 
                 }
@@ -166,7 +166,7 @@ namespace BusinessLib.UserProfileData
         /// <returns></returns>
         public async Task<string> DeleteAchievement(long AchievementId, long registrationId)
         {
-            if (!await _context.UserAchievements.AnyAsync(p => p.AchievementID == AchievementId))
+            if (!await _context.UserAchievements.AnyAsync(p => p.AchievementID == AchievementId && p.RegistrationId == registrationId))
             {
                 ResponseMessage.IsSuccess = false;
                 ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Achievement");
@@ -213,7 +213,7 @@ namespace BusinessLib.UserProfileData
         {
             try
             {
-                if (!await _context.UserTestimonials.Where(p => p.Name == Name && p.IsValid == true).AnyAsync())
+                if (!await _context.UserTestimonials.Where(p => p.Name == Name && p.RegistrationId == RegistrationId && p.IsValid == true).AnyAsync())
                 {
                     var testimonial = new UserTestimonials()
                     {
@@ -283,8 +283,8 @@ namespace BusinessLib.UserProfileData
                     }
                     else
                     {
-                        ResponseMessage.IsSuccess = true;
-                        ResponseMessage.SuccessMessage = Messages.DataNotUpdated.Replace("@Type", "Testimonial");
+                        ResponseMessage.IsSuccess = false;
+                        ResponseMessage.ErrorMessage = Messages.DataNotUpdated.Replace("@Type", "Testimonial");
                     }
 
                 }
@@ -337,7 +337,7 @@ namespace BusinessLib.UserProfileData
         /// <returns></returns>
         public async Task<string> DeleteTestimonial(long TestimonialId, long registrationId)
         {
-            if (!await _context.UserTestimonials.AnyAsync(p => p.TestimonialID == TestimonialId))
+            if (!await _context.UserTestimonials.AnyAsync(p => p.TestimonialID == TestimonialId && p.RegistrationId == registrationId))
             {
                 ResponseMessage.IsSuccess = false;
                 ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Testimonial");
@@ -386,7 +386,7 @@ namespace BusinessLib.UserProfileData
         {
             try
             {
-                if (!await _context.UserServices.Where(p => p.Title == Title && p.IsValid == true).AnyAsync())
+                if (!await _context.UserServices.Where(p => p.Title == Title && p.RegistrationId == RegistrationId && p.IsValid == true).AnyAsync())
                 {
                     var service = new UserServices()
                     {
@@ -459,8 +459,8 @@ namespace BusinessLib.UserProfileData
                     }
                     else
                     {
-                        ResponseMessage.IsSuccess = true;
-                        ResponseMessage.SuccessMessage = Messages.DataNotUpdated.Replace("@Type", "Service");
+                        ResponseMessage.IsSuccess = false;
+                        ResponseMessage.ErrorMessage = Messages.DataNotUpdated.Replace("@Type", "Service");
                     }
 
                 }
@@ -512,7 +512,7 @@ namespace BusinessLib.UserProfileData
         /// <param name="registrationId"></param>
         public async Task<string> DeleteService(long ServiceId, long registrationId)
         {
-            if (!await _context.UserServices.AnyAsync(p => p.ServicesID == ServiceId))
+            if (!await _context.UserServices.AnyAsync(p => p.ServicesID == ServiceId && p.RegistrationId == registrationId))
             {
                 ResponseMessage.IsSuccess = false;
                 ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "Service");
@@ -561,13 +561,13 @@ namespace BusinessLib.UserProfileData
                         UserProfile = _context.UserProfile
                                     .Where(p => p.RegistrationId == registration.RegistrationID).AsNoTracking().FirstOrDefault(),
                         UserProfiles = _context.UserProfile
-                                    .Where(p => p.UserID == p.UserID).FirstOrDefault(),
+                                    .Where(p => p.RegistrationId == registration.RegistrationID).FirstOrDefault(),
                         UserServices = _context.UserServices
-                                    .Where(p => p.RegistrationId == registration.RegistrationID).OrderByDescending(p => p.ModifiedDate).ToList(),
+                                    .Where(p => p.RegistrationId == registration.RegistrationID && p.IsValid == true).OrderByDescending(p => p.ModifiedDate).ToList(),
                         UserAchievements = _context.UserAchievements
-                                    .Where(p => p.RegistrationId == registration.RegistrationID).OrderByDescending(p => p.ModifiedDate).ToList(),
+                                    .Where(p => p.RegistrationId == registration.RegistrationID && p.IsValid == true).OrderByDescending(p => p.ModifiedDate).ToList(),
                         UserTestimonials = _context.UserTestimonials
-                                    .Where(p => p.RegistrationId == registration.RegistrationID).OrderByDescending(p => p.ModifiedDate).ToList()
+                                    .Where(p => p.RegistrationId == registration.RegistrationID && p.IsValid == true).OrderByDescending(p => p.ModifiedDate).ToList()
                     };
                     ResponseMessage.IsSuccess = true;
                     ResponseMessage.Data = JsonConvert.SerializeObject(user);
@@ -629,7 +629,7 @@ namespace BusinessLib.UserProfileData
                 if (_context.UserProfile.Where(p => p.RegistrationId == RegistrationId).Count() > 0)
                 {
                     ResponseMessage.IsSuccess = true;
-                    ResponseMessage.Data = (await _context.UserProfile.AsNoTracking().Where(p => p.IsValid == true)
+                    ResponseMessage.Data = (await _context.UserProfile.AsNoTracking().Where(p => p.IsValid == true && p.RegistrationId == RegistrationId)
                         .ToListAsync()).SerializeObjectWithLoopHandling();
                 }
                 else
@@ -721,8 +721,14 @@ namespace BusinessLib.UserProfileData
                     UserProfile = await _context.UserProfile.Include(p => p.Registration)
                         .Include(p => p.states).Include(p => p.cities).Where(p => p.IsValid == true && p.Url == Url).FirstOrDefaultAsync()
                 };
+                if (data.UserProfile == null)
+                {
+                    ResponseMessage.IsSuccess = false;
+                    ResponseMessage.ErrorMessage = Messages.DataNotFound.Replace("@Type", "User");
+                    return JsonConvert.SerializeObject(ResponseMessage);
+                }
 
-                data.ImageUploadslist = await _context.ImageUploads.Where(p => p.CreatedBy == data.UserProfile.RegistrationId).ToListAsync();
+                data.ImageUploadslist = await _context.ImageUploads.Where(p => p.CreatedBy == data.UserProfile.RegistrationId && p.IsValid == true).ToListAsync();
                 ResponseMessage.Data = JsonConvert.SerializeObject(data);
                 ResponseMessage.IsSuccess = true;
                 return JsonConvert.SerializeObject(ResponseMessage);
