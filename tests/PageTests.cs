@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using BusinessLib.Images;
+using BusinessLib.Login;
 using ModelLib.DatabaseModels;
 using Xunit;
 using static Tests.AppFixture;
@@ -10,6 +11,14 @@ namespace Tests
     public class PageTests(AppFixture app)
     {
         private Task<string> Get(string url) => app.Factory.CreateClient().GetStringAsync(url);
+
+        /// <summary>A vendor just registered, whose profile has no state or city yet.</summary>
+        private async Task<string> Newcomer(int userType)
+        {
+            var name = Unique("Newcomer");
+            await app.Service<ILogin>().AddWebsiteUser(new Registration { Name = name, UserName = Unique("user"), MobileNumber = Unique("9"), Email = Unique("m") + "@example.com", Password = "secret1", UserType = userType });
+            return name;
+        }
 
         [Fact]
         public async Task Search_page_lists_a_matching_image_with_its_uploader()
@@ -23,6 +32,11 @@ namespace Tests
             Assert.Contains(word + ".jpg", html);
             Assert.Contains(vendor.Registration.Name, html);
             Assert.Contains("BindPartialPage", html);
+            Assert.Contains("data-index=\"1\"", html);
+
+            var users = await Get("/Home/WebSearch?SearchText=" + vendor.Registration.UserName);
+            Assert.Contains("/user/" + vendor.Registration.UserName, users);
+            Assert.DoesNotContain("No Users Found", users);
         }
 
         [Fact]
@@ -30,8 +44,9 @@ namespace Tests
         {
             var tag = await app.NewTag();
             var vendor = app.AddVendor(31, tags: tag.TagId);
+            var newcomer = await Newcomer(31);
             var html = await Get("/WebBlogs/vendorlist/31");
-            foreach (var text in new[] { vendor.Registration.Name, tag.TagName, vendor.cities.city, vendor.states.state, "/lib/jquery/jquery.min.js", "/lib/tailwind/site.css" })
+            foreach (var text in new[] { vendor.Registration.Name, newcomer, tag.TagName, vendor.cities.city, vendor.states.state, "/lib/jquery/jquery.min.js", "/lib/tailwind/site.css" })
                 Assert.Contains(text, html);
             Assert.Contains(".w-5{", await Get("/lib/tailwind/site.css"));
         }
@@ -51,6 +66,8 @@ namespace Tests
             foreach (var other in new[] { otherTag, otherPrice, otherRating }) Assert.DoesNotContain(other.Registration.Name, html);
             Assert.DoesNotContain("<html", html);
             Assert.Contains(match.Registration.Name, await Get($"/WebBlogs/SearchVendorByName?SearchVendorByNumber={match.Registration.Name}&TypeId=32&Tags=&Price=&rating=NaN"));
+            var newcomer = await Newcomer(32);
+            Assert.Contains(newcomer, await Get($"/WebBlogs/SearchVendorByName?SearchVendorByNumber={newcomer}&TypeId=32&Tags=&Price=&rating=NaN"));
         }
 
         [Fact]

@@ -97,7 +97,7 @@ using Microsoft.AspNetCore.Razor.TagHelpers;
             Write(Model.ImageUploads.Count());
             WriteLiteral(")</span>\r\n                    </a>\r\n\r\n                    <a class=\"text-gray-500 hover:text-gray-700 hover:border-gray-300 text-gray-500 hover:text-gray-700 hover:border-gray-300 whitespace-nowrap py-4 px-3 border-b-2 font-medium text-sm !cursor-pointer flex justify-center align-center   mx-4\" data-target=\"UserSection\">\r\n                        <svg xmlns=\"http://www.w3.org/2000/svg\" fill=\"none\" viewBox=\"0 0 24 24\" stroke-width=\"1.5\" stroke=\"currentColor\" class=\"w-6 h-6 -ml-1 mr-3 \">\r\n                            <path stroke-linecap=\"round\" stroke-linejoin=\"round\" d=\"M15 19.128a9.38 9.38 0 002.625.372 9.337 9.337 0 004.121-.952 4.125 4.125 0 00-7.533-2.493M15 19.128v-.003c0-1.113-.285-2.16-.786-3.07M15 19.128v.106A12.318 12.318 0 018.624 21c-2.331 0-4.512-.645-6.374-1.766l-.001-.109a6.375 6.375 0 0111.964-3.07M12 6.375a3.375 3.375 0 11-6.75 0 3.375 3.375 0 016.75 0zm8.25 2.25a2.625 2.625 0 11-5.25 0 2.625 2.625 0 015.25 0z\" />\r\n                        </svg>\r\n\r\n                        <span class=\"truncate\">");
             WriteLiteral("Users (");
-            Write(Model.ImageUploads.Count());
+            Write(Model.Users.Count());
             WriteLiteral(")</span>\r\n                    </a>\r\n\r\n                </nav>\r\n            </div>\r\n        </div>\r\n    </div>\r\n\r\n\r\n    <section class=\"tabDiv overflow-hidden text-gray-700 h-full mb-10\" id=\"ImageSection\">\r\n        <div class=\"container px-5 py-2 mx-auto lg:pt-24 lg:px-32\">\r\n");
             if (Model.ImageUploads.Count() > 0)
             {
@@ -105,7 +105,7 @@ using Microsoft.AspNetCore.Razor.TagHelpers;
                 foreach (ImageUploads x in Model.ImageUploads)
                 {
                     WriteLiteral("                        <div class=\"relative w-full h-min p-1 md:p-2 gallery-item\" data-index=\"");
-                    Write(x.ImageId);
+                    Write(Model.ImageUploads.IndexOf(x) + 1);
                     WriteLiteral("\">\r\n                            <img");
                     BeginWriteAttribute("alt", " alt=\"", 3498, "\"", 3526, 1);
                     WriteAttributeValue("", 3504, x.CreatedUser.Name, 3504, 22, false);
@@ -136,34 +136,24 @@ using Microsoft.AspNetCore.Razor.TagHelpers;
                 WriteLiteral("                <div class=\"text-center\">\r\n                    <svg xmlns=\"http://www.w3.org/2000/svg\" fill=\"none\" viewBox=\"0 0 24 24\" stroke-width=\"1.5\" stroke=\"currentColor\" class=\"mx-auto h-12 w-12 text-gray-400\">\r\n                        <path stroke-linecap=\"round\" stroke-linejoin=\"round\" d=\"M2.25 15.75l5.159-5.159a2.25 2.25 0 013.182 0l5.159 5.159m-1.5-1.5l1.409-1.409a2.25 2.25 0 013.182 0l2.909 2.909m-18 3.75h16.5a1.5 1.5 0 001.5-1.5V6a1.5 1.5 0 00-1.5-1.5H3.75A1.5 1.5 0 002.25 6v12a1.5 1.5 0 001.5 1.5zm10.5-11.25h.008v.008h-.008V8.25zm.375 0a.375.375 0 11-.75 0 .375.375 0 01.75 0z\" />\r\n                    </svg>\r\n                    <h3 class=\"mt-2 text-sm font-medium text-gray-900\">No Images Found</h3>\r\n                    <p class=\"mt-1 text-sm text-gray-500\">Please search with other words.</p>\r\n\r\n                </div>\r\n");
             }
             WriteLiteral("\r\n        </div>\r\n    </section>\r\n    <section class=\"tabDiv hidden overflow-hidden text-gray-700  h-full mb-10\" id=\"UserSection\">\r\n        <div class=\"container px-5 py-2 mx-auto lg:pt-24 lg:px-32\">\r\n");
-            if (Model.ImageUploads.Count() > 0)
+            if (Model.Users.Count() > 0)
             {
                 WriteLiteral("                <div class=\"columns-1 sm:columns-2 md:columns-3 lg:columns-4 gap-4 space-y-4 p-8 -m-1 md:-m-2\" id=\"dvImages\">\r\n");
-                foreach (ImageUploads x in Model.ImageUploads)
+                foreach (Registration x in Model.Users)
                 {
-                    WriteLiteral("                        <div class=\"relative w-full h-min p-1 md:p-2 gallery-item\" data-index=\"");
-                    Write(x.ImageId);
-                    WriteLiteral("\">\r\n                            <img");
-                    BeginWriteAttribute("alt", " alt=\"", 5554, "\"", 5582, 1);
-                    WriteAttributeValue("", 5560, x.CreatedUser.Name, 5560, 22, false);
-                    EndWriteAttribute();
-                    WriteLiteral(" class=\"block object-cover object-center  rounded-lg\"");
-                    BeginWriteAttribute("src", "\r\n                                 src=\"", 5636, "\"", 5690, 1);
-                    WriteAttributeValue("", 5676, x.ImageUrl, 5676, 14, false);
-                    EndWriteAttribute();
-                    WriteLiteral(">\r\n                            <a");
+                    WriteLiteral("                        <div class=\"relative w-full h-min p-1 md:p-2\">\r\n                            <a");
                     BeginWriteAttribute("href", " href=\"", 5724, "\"", 5763, 2);
                     WriteAttributeValue("", 5731, "/user/", 5731, 6, true);
-                    WriteAttributeValue("", 5737, x.CreatedUser.UserName, 5737, 26, false);
+                    WriteAttributeValue("", 5737, x.UserName, 5737, 26, false);
                     EndWriteAttribute();
-                    WriteLiteral(">\r\n                                <span class=\"absolute  bottom-5 text-white flex mx-2   \"><img class=\"h-8 w-8 rounded-full mr-2\"");
+                    WriteLiteral(">\r\n                                <span class=\"flex mx-2   \"><img class=\"h-8 w-8 rounded-full mr-2\"");
                     BeginWriteAttribute("src", " src=\"", 5894, "\"", 5928, 1);
-                    WriteAttributeValue("", 5900, x.CreatedUser.ProfilePic, 5900, 28, false);
+                    WriteAttributeValue("", 5900, x.ProfilePic, 5900, 28, false);
                     EndWriteAttribute();
                     BeginWriteAttribute("alt", " alt=\"", 5929, "\"", 5935, 0);
                     EndWriteAttribute();
                     WriteLiteral(">");
-                    Write(x.CreatedUser.Name);
+                    Write(x.Name);
                     WriteLiteral("</span>\r\n                            </a>\r\n                        </div>\r\n");
                 }
                 WriteLiteral("                </div>\r\n");

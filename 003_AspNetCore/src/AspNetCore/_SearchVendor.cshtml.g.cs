@@ -168,7 +168,7 @@ Write(tag.Tag.TagName);
                     <span class=""text-gray-600""> ");
 #nullable restore
 #line (62, 50)-(62, 67) "G:\Source\LorveLin\Views\WebBlogs\_SearchVendor.cshtml"
-Write(item.cities.city);
+Write(item.cities?.city);
 
 #line default
 #line hidden
@@ -176,7 +176,7 @@ Write(item.cities.city);
             WriteLiteral(" , ");
 #nullable restore
 #line (62, 71)-(62, 89) "G:\Source\LorveLin\Views\WebBlogs\_SearchVendor.cshtml"
-Write(item.states.state);
+Write(item.states?.state);
 
 #line default
 #line hidden

@@ -171,7 +171,7 @@ WriteAttributeValue("", 5160, tags.TagId, 5160, 11, false);
             WriteLiteral(@"                      <li>
                                 <label class=""flex items-center"">
                                     <input type=""radio"" value=""3"" name=""Price"" class=""form-radio mr-2"">
-                                    ₹70000 &Aacute; above
+                                    ₹70000 &amp; above
                                 </label>
                             </li>
                             Add more price range options here
@@ -309,7 +309,7 @@ WriteAttributeValue("", 8860, item.CardImage, 8860, 15, false);
 #line 233 "C:\Users\devuser\source\repos\LorveLinWeb\Views\WebBlogs\vendorlist.cshtml"
                                                        // The city and the state are joined as "city ,
                                                        // state".
-                                                       Write(item.cities.city);
+                                                       Write(item.cities?.city);
 
 #line default
 #line hidden
@@ -317,7 +317,7 @@ WriteAttributeValue("", 8860, item.CardImage, 8860, 15, false);
             WriteLiteral(" , ");
 #nullable restore
 #line 233 "C:\Users\devuser\source\repos\LorveLinWeb\Views\WebBlogs\vendorlist.cshtml"
-                                                                Write(item.states.state);
+                                                                Write(item.states?.state);
 
 #line default
 #line hidden
@@ -367,13 +367,13 @@ WriteAttributeValue("", 62428, ViewBag.CategoryId, 62428, 19, false);
             DefineSection("Scripts", async() => {
                 // On ready the full server-rendered list is shown and the search pane hidden.
                 // Every filter change reruns the search with whatever is in the text box, even if
-                // it is empty. The keypress handler reads the value before the pressed key is
-                // inserted, so typing "abcd" first searches on the fourth key, with "abc". Enter
+                // it is empty. The keyup handler reads the value after the pressed key is
+                // inserted, so typing "abcd" first searches on the third key, with "abc". Enter
                 // (13) searches at any length. The input handler only swaps panes back below 3
                 // characters. It sends no request, and checked filters stay checked. The
                 // #txtsearch handlers are bound outside the ready callback, so the box must
                 // already exist when this script runs.
-                WriteLiteral("\r\n    <script>\r\n\r\n        $(document).ready(function () {\r\n            $(\"#dvVendorAllData\").show();\r\n            $(\"#dvVendorSearchData\").hide();\r\n\r\n            $(\'input[type=\"radio\"][name=\"Price\"]\').change(function () {\r\n                if (this.checked) {\r\n                    getVendorByName($(\'#txtsearch\')[0]);\r\n                }\r\n            });\r\n\r\n            $(\'input[type=\"radio\"][name=\"rating\"]\').change(function () {\r\n                getVendorByName($(\'#txtsearch\')[0]);\r\n            });\r\n\r\n            $(\'.form-checkbox\').change(function () {\r\n                getVendorByName($(\'#txtsearch\')[0]);\r\n            });\r\n\r\n        });\r\n\r\n\r\n        $(\'#txtsearch\').on(\'keypress\', function (event) {\r\n            var inputValue = $(this).val();\r\n            if (event.which === 13 || inputValue.length >= 3) {\r\n                getVendorByName(this);\r\n            }\r\n        });\r\n\r\n        $(\'#txtsearch\').on(\'input\', function () {\r\n            var inputValue = $(this).val();\r\n\r\n            if (inputValue.length < 3) {\r\n       ");
+                WriteLiteral("\r\n    <script>\r\n\r\n        $(document).ready(function () {\r\n            $(\"#dvVendorAllData\").show();\r\n            $(\"#dvVendorSearchData\").hide();\r\n\r\n            $(\'input[type=\"radio\"][name=\"Price\"]\').change(function () {\r\n                if (this.checked) {\r\n                    getVendorByName($(\'#txtsearch\')[0]);\r\n                }\r\n            });\r\n\r\n            $(\'input[type=\"radio\"][name=\"rating\"]\').change(function () {\r\n                getVendorByName($(\'#txtsearch\')[0]);\r\n            });\r\n\r\n            $(\'.form-checkbox\').change(function () {\r\n                getVendorByName($(\'#txtsearch\')[0]);\r\n            });\r\n\r\n        });\r\n\r\n\r\n        $(\'#txtsearch\').on(\'keyup\', function (event) {\r\n            var inputValue = $(this).val();\r\n            if (event.which === 13 || inputValue.length >= 3) {\r\n                getVendorByName(this);\r\n            }\r\n        });\r\n\r\n        $(\'#txtsearch\').on(\'input\', function () {\r\n            var inputValue = $(this).val();\r\n\r\n            if (inputValue.length < 3) {\r\n       ");
                 // The panes are swapped before the await, so the search pane appears at once and
                 // shows its old content until BindPartialPage fills it. Tags is a comma-joined
                 // string of TagIds, for example "3,7", or "" when none is checked. Price is "1",

@@ -22,7 +22,11 @@ namespace AspNetCore.Controllers
         {
             ViewBag.SearchText = SearchText;
             var response = JsonConvert.DeserializeObject<ResponseModel>(await _images.WebSearch(SearchText ?? string.Empty));
-            return View(response.IsSuccess ? JsonConvert.DeserializeObject<SearchPageBinding>(response.Data) : new SearchPageBinding { ImageUploads = new List<ImageUploads>() });
+            var model = response.IsSuccess ? JsonConvert.DeserializeObject<SearchPageBinding>(response.Data) : new SearchPageBinding { ImageUploads = new List<ImageUploads>() };
+            // The Users tab lists the users whose user name holds the text, as CompleteSearch finds them.
+            var users = JsonConvert.DeserializeObject<ResponseModel>(await _images.CompleteSearch(SearchText ?? string.Empty));
+            model.Users = JsonConvert.DeserializeObject<SearchPageBinding>(users.Data).Users;
+            return View(model);
         }
     }
 }
